@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Infoking.BizPeri.Windows.Control;
@@ -13,10 +14,6 @@ namespace EvtaDor.BizPeri.Client.WinUI
 	/// </summary>
 	public class FrmDataCodeMaintain : System.Windows.Forms.Form
 	{
-		/// <summary>
-		/// Layout-only form: none of these controls is wired to an event handler here, so Search,
-		/// Clear, Replace and Cancel do nothing until handlers are attached.
-		/// </summary>
 		private IKPanel pnBottom;
 		private IKGradualLabel lbTitle;
 		private IKPanel pnHeadDetail;
@@ -33,10 +30,6 @@ namespace EvtaDor.BizPeri.Client.WinUI
 		private IKLabel lbCodeOriginal;
 		private IKLabel lbType;
 		private IKDataGridEx dgBasicInfo;
-		/// <summary>
-		/// Its six column styles keep an empty MappingName, so they bind to no data column until
-		/// one is set.
-		/// </summary>
 		private IKDataGridTableStyle ikDataGridTableStyle1;
 		private IKDataGridTextBoxColumn ikDataGridTextBoxColumn1;
 		private IKDataGridTextBoxColumn ikDataGridTextBoxColumn2;
@@ -161,14 +154,14 @@ namespace EvtaDor.BizPeri.Client.WinUI
 																													this.ikDataGridTextBoxColumn5,
 																													this.ikDataGridTextBoxColumn6});
 			this.ikDataGridTableStyle1.HeaderForeColor = System.Drawing.SystemColors.ControlText;
-			this.ikDataGridTableStyle1.MappingName = "";
+			this.ikDataGridTableStyle1.MappingName = "BasicInfo";
 			// 
 			// ikDataGridTextBoxColumn1
 			// 
 			this.ikDataGridTextBoxColumn1.Format = "";
 			this.ikDataGridTextBoxColumn1.FormatInfo = null;
 			this.ikDataGridTextBoxColumn1.HeaderText = "编码";
-			this.ikDataGridTextBoxColumn1.MappingName = "";
+			this.ikDataGridTextBoxColumn1.MappingName = "Code";
 			this.ikDataGridTextBoxColumn1.Width = 75;
 			// 
 			// ikDataGridTextBoxColumn2
@@ -176,7 +169,7 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			this.ikDataGridTextBoxColumn2.Format = "";
 			this.ikDataGridTextBoxColumn2.FormatInfo = null;
 			this.ikDataGridTextBoxColumn2.HeaderText = "名称";
-			this.ikDataGridTextBoxColumn2.MappingName = "";
+			this.ikDataGridTextBoxColumn2.MappingName = "Name";
 			this.ikDataGridTextBoxColumn2.Width = 75;
 			// 
 			// ikDataGridTextBoxColumn3
@@ -184,7 +177,7 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			this.ikDataGridTextBoxColumn3.Format = "";
 			this.ikDataGridTextBoxColumn3.FormatInfo = null;
 			this.ikDataGridTextBoxColumn3.HeaderText = "建档日期";
-			this.ikDataGridTextBoxColumn3.MappingName = "";
+			this.ikDataGridTextBoxColumn3.MappingName = "CreateDate";
 			this.ikDataGridTextBoxColumn3.Width = 85;
 			// 
 			// ikDataGridTextBoxColumn4
@@ -192,7 +185,7 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			this.ikDataGridTextBoxColumn4.Format = "";
 			this.ikDataGridTextBoxColumn4.FormatInfo = null;
 			this.ikDataGridTextBoxColumn4.HeaderText = "建档人";
-			this.ikDataGridTextBoxColumn4.MappingName = "";
+			this.ikDataGridTextBoxColumn4.MappingName = "Creator";
 			this.ikDataGridTextBoxColumn4.Width = 75;
 			// 
 			// ikDataGridTextBoxColumn5
@@ -200,7 +193,7 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			this.ikDataGridTextBoxColumn5.Format = "";
 			this.ikDataGridTextBoxColumn5.FormatInfo = null;
 			this.ikDataGridTextBoxColumn5.HeaderText = "暂停日期";
-			this.ikDataGridTextBoxColumn5.MappingName = "";
+			this.ikDataGridTextBoxColumn5.MappingName = "SuspendDate";
 			this.ikDataGridTextBoxColumn5.NullText = "";
 			this.ikDataGridTextBoxColumn5.Width = 85;
 			// 
@@ -209,7 +202,7 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			this.ikDataGridTextBoxColumn6.Format = "";
 			this.ikDataGridTextBoxColumn6.FormatInfo = null;
 			this.ikDataGridTextBoxColumn6.HeaderText = "备注";
-			this.ikDataGridTextBoxColumn6.MappingName = "";
+			this.ikDataGridTextBoxColumn6.MappingName = "Remark";
 			this.ikDataGridTextBoxColumn6.NullText = "";
 			this.ikDataGridTextBoxColumn6.Width = 200;
 			// 
@@ -248,6 +241,7 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			this.btnCancel.Size = new System.Drawing.Size(64, 23);
 			this.btnCancel.TabIndex = 3;
 			this.btnCancel.Text = "取消";
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			// 
 			// btnReplace
 			// 
@@ -258,6 +252,7 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			this.btnReplace.Size = new System.Drawing.Size(64, 23);
 			this.btnReplace.TabIndex = 2;
 			this.btnReplace.Text = "替换";
+			this.btnReplace.Click += new System.EventHandler(this.btnReplace_Click);
 			// 
 			// txtNewCode
 			// 
@@ -305,6 +300,7 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			this.btnClear.Size = new System.Drawing.Size(64, 23);
 			this.btnClear.TabIndex = 5;
 			this.btnClear.Text = "清空";
+			this.btnClear.Click += new System.EventHandler(this.btnClear_Click);
 			// 
 			// btnSearch
 			// 
@@ -315,6 +311,7 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			this.btnSearch.Size = new System.Drawing.Size(64, 23);
 			this.btnSearch.TabIndex = 4;
 			this.btnSearch.Text = "查找";
+			this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
 			// 
 			// txtCodeOriginal
 			// 
@@ -368,7 +365,7 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			this.lbTitle.Size = new System.Drawing.Size(592, 28);
 			this.lbTitle.StartColor = System.Drawing.Color.FromArgb(((System.Byte)(10)), ((System.Byte)(108)), ((System.Byte)(206)));
 			this.lbTitle.TabIndex = 0;
-			this.lbTitle.Text = "资料编码维";
+			this.lbTitle.Text = "资料编码维护";
 			this.lbTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// FrmDataCodeMaintain
@@ -392,5 +389,86 @@ namespace EvtaDor.BizPeri.Client.WinUI
 
 		}
 		#endregion
+
+		/// <summary>
+		/// 资料文件，在程序目录下。
+		/// </summary>
+		private static readonly string dataFile = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BasicData.xml");
+
+		private DataTable ReadBasicInfo()
+		{
+			DataSet dsData = new DataSet();
+			dsData.ReadXml(dataFile);
+			return dsData.Tables["BasicInfo"];
+		}
+
+		private void btnSearch_Click(object sender, System.EventArgs e)
+		{
+			if(this.cbType.SelectedIndex < 0)
+			{
+				MessageBox.Show(this, "请选择资料类型！", this.Text);
+				return;
+			}
+			DataTable dtBasicInfo = this.ReadBasicInfo();
+			foreach(DataRow row in dtBasicInfo.Select())
+			{
+				if(!row["Type"].Equals(this.cbType.Text) || row["Code"].ToString().IndexOf(this.txtCodeOriginal.Text, StringComparison.Ordinal) < 0)
+				{
+					row.Delete();
+				}
+			}
+			dtBasicInfo.AcceptChanges();
+			this.dgBasicInfo.DataSource = dtBasicInfo;
+		}
+
+		private void btnClear_Click(object sender, System.EventArgs e)
+		{
+			this.txtCodeOriginal.Text = "";
+			this.cbType.SelectedIndex = -1;
+			this.dgBasicInfo.DataSource = null;
+		}
+
+		private void btnReplace_Click(object sender, System.EventArgs e)
+		{
+			if(this.dgBasicInfo.DataSource == null || this.BindingContext[this.dgBasicInfo.DataSource].Count == 0)
+			{
+				MessageBox.Show(this, "没有可替换的资料！", this.Text);
+				return;
+			}
+			string newCode = this.txtNewCode.Text;
+			if(newCode.Length == 0)
+			{
+				MessageBox.Show(this, "请输入新编码！", this.Text);
+				return;
+			}
+			BindingManagerBase bmBasicInfo = this.BindingContext[this.dgBasicInfo.DataSource];
+			DataRow current = ((DataRowView)bmBasicInfo.Current).Row;
+			DataTable dtBasicInfo = this.ReadBasicInfo();
+			DataRow target = null;
+			foreach(DataRow row in dtBasicInfo.Rows)
+			{
+				if(row["Type"].Equals(current["Type"]))
+				{
+					if(row["Code"].Equals(current["Code"]))
+					{
+						target = row;
+					}
+					else if(row["Code"].Equals(newCode))
+					{
+						MessageBox.Show(this, "该类型中已有编码为 " + newCode + " 的资料！", this.Text);
+						return;
+					}
+				}
+			}
+			target["Code"] = newCode;
+			dtBasicInfo.DataSet.WriteXml(dataFile);
+			current["Code"] = newCode;
+			((CurrencyManager)bmBasicInfo).Refresh();
+		}
+
+		private void btnCancel_Click(object sender, System.EventArgs e)
+		{
+			this.txtNewCode.Text = "";
+		}
 	}
 }

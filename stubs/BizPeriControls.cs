@@ -125,6 +125,15 @@ namespace Infoking.BizPeri.Windows.Control
 			set { this.noMember = value; }
 		}
 
+		protected override void OnLeave(System.EventArgs e)
+		{
+			// Mono's DataGrid ends the edit of its list on leaving, and fails when it is bound to none.
+			if(this.ListManager != null)
+			{
+				base.OnLeave(e);
+			}
+		}
+
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);

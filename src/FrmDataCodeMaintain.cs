@@ -441,8 +441,8 @@ namespace EvtaDor.BizPeri.Client.WinUI
 				MessageBox.Show(this, "请输入新编码！", this.Text);
 				return;
 			}
-			BindingManagerBase bmBasicInfo = this.BindingContext[this.dgBasicInfo.DataSource];
-			DataRow current = ((DataRowView)bmBasicInfo.Current).Row;
+			CurrencyManager cmBasicInfo = (CurrencyManager)this.BindingContext[this.dgBasicInfo.DataSource];
+			DataRow current = ((DataRowView)cmBasicInfo.Current).Row;
 			DataTable dtBasicInfo = this.ReadBasicInfo();
 			DataRow target = null;
 			foreach(DataRow row in dtBasicInfo.Rows)
@@ -463,7 +463,8 @@ namespace EvtaDor.BizPeri.Client.WinUI
 			target["Code"] = newCode;
 			dtBasicInfo.DataSet.WriteXml(dataFile);
 			current["Code"] = newCode;
-			((CurrencyManager)bmBasicInfo).Refresh();
+			// 刷新后当前单元格的编辑框也显示新编码。
+			cmBasicInfo.Refresh();
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
